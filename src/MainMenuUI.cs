@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Advertisements;
 /// <summary>
 /// Main menu. The static fields keep their values across scene loads and are read by GameDesign and
 /// other scripts.

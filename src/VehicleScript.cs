@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityStandardAssets.Vehicles.Car;
-using UnityStandardAssets.Effects;
-using Vectrosity;
 using UnityEngine.UI;
 
 /// <summary>

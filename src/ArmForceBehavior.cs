@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ArmForceBehavior : MonoBehaviour {
+
+	public static bool isOnStop;
+}
