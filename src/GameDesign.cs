@@ -145,6 +145,7 @@ public	GameObject HUDAeroPlane;
 			GameObject game = Instantiate (Marines [i].gameObject, VehicleToCamp.transform.position, VehicleToCamp.transform.rotation) as GameObject;
 
 		}
+		LevelComplete ();
 	}
 
 	public void LevelFail()

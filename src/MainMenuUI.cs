@@ -41,6 +41,7 @@ public class MainMenuUI : MonoBehaviour {
 			MusicOn.SetActive (false);
 			MusicOff.SetActive (true);
 		}
+		isMusic = PlayerPrefs.GetString ("sound") == "on";
 
 
 		// Button i is level i + 1. With levels = 4, buttons 0 to 4 become active, which unlocks
@@ -99,6 +100,7 @@ public class MainMenuUI : MonoBehaviour {
 				MusicOff.SetActive (false);
 				AudioListener.volume = 1;
 			}
+			isMusic = PlayerPrefs.GetString ("sound") == "on";
 
 
 
