@@ -28,6 +28,8 @@ public static class Host {
 	public static void Play (string line)
 	{
 		string[] words = line.Split (' ', 3);
+		if (words.Length < 2)
+			return;
 		if (words [0] == "wait") {
 			for (int frames = (int)Math.Round (double.Parse (words [1]) / Engine.step); frames > 0; frames--)
 				Engine.Frame ();
@@ -46,17 +48,18 @@ public static class Host {
 	static void Send (string[] words)
 	{
 		GameObject target = GameObject.Find (words [0]) ?? Missing (words [0]);
-		GameObject other = words.Length > 2 ? GameObject.Find (words [2]) : null;
-		object value = words.Length > 2 ? words [2] : null;
+		string arg = words.Length > 2 ? words [2] : null;
+		GameObject other = GameObject.Find (arg);
+		object value = arg;
 		int number;
-		if (int.TryParse (words.Length > 2 ? words [2] : null, out number))
+		if (int.TryParse (arg, out number))
 			value = number;
 		else if (other != null && words [1].StartsWith ("OnTrigger"))
 			value = other.GetComponent<Collider> ();
 		else if (other != null && words [1].StartsWith ("OnCollision"))
 			value = new Collision { gameObject = other };
 		else if (words [1].StartsWith ("On"))
-			target = Missing (words.Length > 2 ? words [2] : "");
+			target = Missing (arg);
 		target?.SendMessage (words [1], value);
 	}
 
