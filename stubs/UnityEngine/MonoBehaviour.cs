@@ -67,6 +67,8 @@ namespace UnityEngine {
 		{
 			objects.Clear ();
 			later.Clear ();
+			awoken.Clear ();
+			started.Clear ();
 			loading = -1;
 			loaded = index;
 			Console.WriteLine ("scene: " + scenes [index].name);
