@@ -83,12 +83,15 @@ public static class Host {
 			line += " text \"" + text.text + "\"";
 		if (graphic != null)
 			line += " enabled " + graphic.enabled;
-		if (o.GetComponent<MeshRenderer> () != null)
-			line += " enabled " + o.GetComponent<MeshRenderer> ().enabled;
-		if (o.GetComponent<Button> () != null)
-			line += " interactable " + o.GetComponent<Button> ().interactable;
-		if (o.GetComponent<Slider> () != null)
-			line += " value " + o.GetComponent<Slider> ().value;
+		MeshRenderer mesh = o.GetComponent<MeshRenderer> ();
+		Button button = o.GetComponent<Button> ();
+		Slider slider = o.GetComponent<Slider> ();
+		if (mesh != null)
+			line += " enabled " + mesh.enabled;
+		if (button != null)
+			line += " interactable " + button.interactable;
+		if (slider != null)
+			line += " value " + slider.value;
 		Console.WriteLine (line);
 		for (int i = 0; i < o.transform.childCount; i++)
 			Show (o.transform.GetChild (i).gameObject, indent + "  ");
