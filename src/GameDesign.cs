@@ -101,7 +101,8 @@ public	GameObject HUDAeroPlane;
 	void Update () 
 	{
 		if (timer <= 0) {
-			Invoke ("LevelFail", 1);
+			if (!IsInvoking ("LevelFail"))
+				Invoke ("LevelFail", 1);
 		} else if (!VehicleScript.isToCamp) {
 			timer -= Time.deltaTime * 0.5f;
 		}

@@ -15,6 +15,11 @@ namespace UnityEngine {
 			Engine.later.Add (new Engine.Later { owner = this, method = methodName, time = Time.time + time });
 		}
 
+		public bool IsInvoking (string methodName)
+		{
+			return Engine.later.Exists (l => l.owner == this && l.method == methodName);
+		}
+
 		public void StartCoroutine (IEnumerator routine)
 		{
 			Engine.Step (new Engine.Later { owner = this, routine = routine });
