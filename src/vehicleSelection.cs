@@ -32,6 +32,7 @@ public class vehicleSelection : MonoBehaviour {
 			lockedMsg1.enabled = false;
 			lockImage.SetActive (false);
 			lockedMsg2.enabled = false;
+			rewardButton.SetActive (false);
 		} else  {
 			// Only indexes 1 and 2 have lock messages.
 			if (carIndex == 1)

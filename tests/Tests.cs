@@ -160,7 +160,7 @@ public class Tests {
 		Play ("MainMenu LevelSelection 1", "VehicleSelection ButtonFunction next");
 		Assert.True (On ("RewardButton"));
 		Assert.Contains ("ad: showUniyRewarded", Play ("VehicleSelection ButtonFunction reward"));
-		Assert.True (Get<Button> ("Select").interactable && !On ("LockImage") && PlayerPrefs.GetString ("vehicleNo1") == "");
+		Assert.True (Get<Button> ("Select").interactable && !On ("LockImage") && PlayerPrefs.GetString ("vehicleNo1") == "" && !On ("RewardButton"));
 	}
 
 	[Fact]
