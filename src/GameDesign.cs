@@ -117,7 +117,7 @@ public	GameObject HUDAeroPlane;
 
 	public void MarinesToCamp()
 	{
-		StartCoroutine (MarinesTCampEnum ());
+		StartCoroutine (MarinesToCampEnum ());
 	}
 
 	/// <summary>
@@ -137,7 +137,7 @@ public	GameObject HUDAeroPlane;
 	/// <summary>
 	/// Spawns 8 marines at the object tagged VehiclePoint, one per second.
 	/// </summary>
-	IEnumerator MarinesTCampEnum()
+	IEnumerator MarinesToCampEnum()
 	{
 		for (int i = 0; i < 8; i++)
 		{
