@@ -129,7 +129,7 @@ public	GameObject HUDAeroPlane;
 		for (int i = 0; i < 8; i++)
 		{
 			yield return new WaitForSeconds (1f);
-			GameObject game = Instantiate (Marines [i].gameObject, MarinesTransformStagePositition [MainMenuUI.CurrentLevel-1].localPosition, MarinesTransformStagePositition [MainMenuUI.CurrentLevel-1].transform.localRotation) as GameObject;
+			Instantiate (Marines [i], MarinesTransformStagePositition [MainMenuUI.CurrentLevel-1].localPosition, MarinesTransformStagePositition [MainMenuUI.CurrentLevel-1].localRotation);
 
 		}
 	}
@@ -143,7 +143,7 @@ public	GameObject HUDAeroPlane;
 		{
 			print ("To Camp");
 			yield return new WaitForSeconds (1f);
-			GameObject game = Instantiate (Marines [i].gameObject, VehicleToCamp.transform.position, VehicleToCamp.transform.rotation) as GameObject;
+			Instantiate (Marines [i], VehicleToCamp.transform.position, VehicleToCamp.transform.rotation);
 
 		}
 		LevelComplete ();
