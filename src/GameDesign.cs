@@ -75,8 +75,8 @@ public	GameObject HUDAeroPlane;
 		Time.timeScale = 1;
 		VehicleToCamp = GameObject.FindGameObjectWithTag ("VehiclePoint");
 
-		GameObject VehicleClone = GameObject.Find ("Vehicle");
-		VehicleClone.transform.position = MissionStartPoint [MainMenuUI.CurrentLevel - 1].transform.position;
+		GameObject vehicle = GameObject.Find ("Vehicle");
+		vehicle.transform.position = MissionStartPoint [MainMenuUI.CurrentLevel - 1].transform.position;
 
 		// These are the same levels that MainMenuUI.LevelSelection gives mode 2, and the two lists
 		// must match.
