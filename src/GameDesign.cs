@@ -64,7 +64,7 @@ public	GameObject HUDAeroPlane;
 		Envio.SetActive (true);
 		instance = this;
 
-		AudioListener.pause = (MainMenuUI.isMusic == true) ? (false) : (true);
+		AudioListener.pause = !MainMenuUI.isMusic;
 
 		// Levels 1 to 11 get 100 units and levels 12 and up get 150.
 		if (MainMenuUI.CurrentLevel < 12)

@@ -32,7 +32,7 @@ public class MeshRendInnerView : MonoBehaviour {
 			{
 
 
-				mesh.enabled = (true);
+				mesh.enabled = true;
 				M2camera.SetActive (false);
 				Mcamera.SetActive (false);
 				DashBoard.SetActive (false);
@@ -45,7 +45,7 @@ public class MeshRendInnerView : MonoBehaviour {
 			foreach(MeshRenderer mesh in meshes)
 			{
 
-				mesh.enabled = (true);
+				mesh.enabled = true;
 				Mcamera.SetActive (false);
 				M2camera.SetActive (true);
 				DashBoard.SetActive (false);
@@ -58,7 +58,7 @@ public class MeshRendInnerView : MonoBehaviour {
 	{
 			
 
-			mesh.enabled = (false);
+			mesh.enabled = false;
 				Mcamera.SetActive (true);
 				M2camera.SetActive (false);
 				DashBoard.SetActive (true);
